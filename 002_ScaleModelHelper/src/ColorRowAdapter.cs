@@ -156,60 +156,60 @@ namespace ScaleModelHelper
                 // does not matter.
                 this.SetupColorCell( colorLineWrapper, Resource.Id.FS, colorsForLine, colorLine.Color.ToAndroidColor(), KnownColorEnum.FS, isNewView );
 
-                // ConvertAll with an identity lambda builds a new List<BaseColor> from the
+                // ConvertAll<BaseColor> with an identity lambda builds a new List<BaseColor> from the
                 // brand-typed list, because List<T> cannot be passed as List<BaseColor> directly.
-                this.SetupColorCell( colorLineWrapper, Resource.Id.RAL, colorLine.RalColors.ConvertAll( (RALColor color) => color ), colorLine.Color.ToAndroidColor(), KnownColorEnum.RAL, isNewView );
-                this.SetupColorCell( colorLineWrapper, Resource.Id.Humbrol, colorLine.HumbrolColors.ConvertAll( (HumbrolColor color) => color ), colorLine.Color.ToAndroidColor(), KnownColorEnum.Humbrol, isNewView );
+                this.SetupColorCell( colorLineWrapper, Resource.Id.RAL, colorLine.RalColors.ConvertAll<BaseColor>( (RALColor color) => color ), colorLine.Color.ToAndroidColor(), KnownColorEnum.RAL, isNewView );
+                this.SetupColorCell( colorLineWrapper, Resource.Id.Humbrol, colorLine.HumbrolColors.ConvertAll<BaseColor>( (HumbrolColor color) => color ), colorLine.Color.ToAndroidColor(), KnownColorEnum.Humbrol, isNewView );
                 this.SetupColorCell(
                     colorLineWrapper,
                     Resource.Id.Revell,
-                    colorLine.RevellColors.ConvertAll( (RevellColor color) => color ),
+                    colorLine.RevellColors.ConvertAll<BaseColor>( (RevellColor color) => color ),
                     colorLine.Color.ToAndroidColor(),
                     KnownColorEnum.Revell,
                     isNewView );
-                this.SetupColorCell( colorLineWrapper, Resource.Id.Tamiya, colorLine.TamiyaColors.ConvertAll( (TamiyaColor color) => color ), colorLine.Color.ToAndroidColor(), KnownColorEnum.Tamiya, isNewView );
-                this.SetupColorCell( colorLineWrapper, Resource.Id.RLM, colorLine.RLMColors.ConvertAll( (RLMColor color) => color ), colorLine.Color.ToAndroidColor(), KnownColorEnum.RLM, isNewView );
-                this.SetupColorCell( colorLineWrapper, Resource.Id.Vallejo, colorLine.VallejoColors.ConvertAll( (VallejoColor color) => color ), colorLine.Color.ToAndroidColor(), KnownColorEnum.Vallejo, isNewView );
+                this.SetupColorCell( colorLineWrapper, Resource.Id.Tamiya, colorLine.TamiyaColors.ConvertAll<BaseColor>( (TamiyaColor color) => color ), colorLine.Color.ToAndroidColor(), KnownColorEnum.Tamiya, isNewView );
+                this.SetupColorCell( colorLineWrapper, Resource.Id.RLM, colorLine.RLMColors.ConvertAll<BaseColor>( (RLMColor color) => color ), colorLine.Color.ToAndroidColor(), KnownColorEnum.RLM, isNewView );
+                this.SetupColorCell( colorLineWrapper, Resource.Id.Vallejo, colorLine.VallejoColors.ConvertAll<BaseColor>( (VallejoColor color) => color ), colorLine.Color.ToAndroidColor(), KnownColorEnum.Vallejo, isNewView );
                 this.SetupColorCell(
                     colorLineWrapper,
                     Resource.Id.Testors,
-                    colorLine.TestorsColors.ConvertAll( (TestorsColor color) => color ),
+                    colorLine.TestorsColors.ConvertAll<BaseColor>( (TestorsColor color) => color ),
                     colorLine.Color.ToAndroidColor(),
                     KnownColorEnum.Testors,
                     isNewView );
-                this.SetupColorCell( colorLineWrapper, Resource.Id.ANA, colorLine.ANAColors.ConvertAll( (ANAColor color) => color ), colorLine.Color.ToAndroidColor(), KnownColorEnum.ANA, isNewView );
+                this.SetupColorCell( colorLineWrapper, Resource.Id.ANA, colorLine.ANAColors.ConvertAll<BaseColor>( (ANAColor color) => color ), colorLine.Color.ToAndroidColor(), KnownColorEnum.ANA, isNewView );
                 this.SetupColorCell(
                     colorLineWrapper,
                     Resource.Id.Citadel,
-                    colorLine.CitadelColors.ConvertAll( (CitadelColor color) => color ),
+                    colorLine.CitadelColors.ConvertAll<BaseColor>( (CitadelColor color) => color ),
                     colorLine.Color.ToAndroidColor(),
                     KnownColorEnum.Citadel,
                     isNewView );
                 this.SetupColorCell(
                     colorLineWrapper,
                     Resource.Id.BS,
-                    colorLine.BSColors.ConvertAll( (BSColor color) => color ),
+                    colorLine.BSColors.ConvertAll<BaseColor>( (BSColor color) => color ),
                     colorLine.Color.ToAndroidColor(),
                     KnownColorEnum.BS,
                     isNewView );
                 this.SetupColorCell(
                     colorLineWrapper,
                     Resource.Id.Reaper,
-                    colorLine.ReaperColors.ConvertAll( (ReaperColor color) => color ),
+                    colorLine.ReaperColors.ConvertAll<BaseColor>( (ReaperColor color) => color ),
                     colorLine.Color.ToAndroidColor(),
                     KnownColorEnum.Reaper,
                     isNewView );
                 this.SetupColorCell(
                     colorLineWrapper,
                     Resource.Id.Gunze,
-                    colorLine.GunzeColors.ConvertAll( (GunzeColor color) => color ),
+                    colorLine.GunzeColors.ConvertAll<BaseColor>( (GunzeColor color) => color ),
                     colorLine.Color.ToAndroidColor(),
                     KnownColorEnum.Gunze,
                     isNewView );
                 this.SetupColorCell(
                     colorLineWrapper,
                     Resource.Id.P3,
-                    colorLine.P3Colors.ConvertAll( (GunzeColor color) => color ),
+                    colorLine.P3Colors.ConvertAll<BaseColor>( (GunzeColor color) => color ),
                     colorLine.Color.ToAndroidColor(),
                     KnownColorEnum.P3,
                     isNewView );

@@ -317,6 +317,21 @@ namespace ScaleModelHelper {
 			// aapt resource value: 0x7f02002c
 			public const int tick = 2130837548;
 			
+			// aapt resource value: 0x7f02002d
+			public const int action_favorite_2_ioniconsussandallios_480 = 2130837549;
+			
+			// aapt resource value: 0x7f02002e
+			public const int colorLine = 2130837550;
+			
+			// aapt resource value: 0x7f02002f
+			public const int filledHeartRed = 2130837551;
+			
+			// aapt resource value: 0x7f020030
+			public const int heart_02 = 2130837552;
+			
+			// aapt resource value: 0x7f020031
+			public const int selectedColorLine = 2130837553;
+			
 			static Drawable() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
@@ -517,7 +532,7 @@ namespace ScaleModelHelper {
 			public const int authButton = 2130968614;
 			
 			// aapt resource value: 0x7f04004f
-			public const int colorCellOptions = 2130968655;
+			public const int ColorCellOptions = 2130968655;
 			
 			// aapt resource value: 0x7f040006
 			public const int com_facebook_login_activity_progress_bar = 2130968582;
@@ -627,6 +642,174 @@ namespace ScaleModelHelper {
 			// aapt resource value: 0x7f040003
 			public const int webView1 = 2130968579;
 			
+			// aapt resource value: 0x7f040064
+			public const int Colors = 2130968676;
+			
+			// aapt resource value: 0x7f040065
+			public const int Search = 2130968677;
+			
+			// aapt resource value: 0x7f040066
+			public const int LoginButton = 2130968678;
+			
+			// aapt resource value: 0x7f040067
+			public const int LoggedInUser = 2130968679;
+			
+			// aapt resource value: 0x7f040068
+			public const int LoggedInUserNameTextView = 2130968680;
+			
+			// aapt resource value: 0x7f040069
+			public const int LoggedInUserWebview = 2130968681;
+			
+			// aapt resource value: 0x7f04006a
+			public const int DefinitionText = 2130968682;
+			
+			// aapt resource value: 0x7f04006b
+			public const int colorLineWrapper = 2130968683;
+			
+			// aapt resource value: 0x7f04006c
+			public const int FirstColumn = 2130968684;
+			
+			// aapt resource value: 0x7f04006d
+			public const int FS = 2130968685;
+			
+			// aapt resource value: 0x7f04006e
+			public const int RAL = 2130968686;
+			
+			// aapt resource value: 0x7f04006f
+			public const int Humbrol = 2130968687;
+			
+			// aapt resource value: 0x7f040070
+			public const int Revell = 2130968688;
+			
+			// aapt resource value: 0x7f040071
+			public const int Tamiya = 2130968689;
+			
+			// aapt resource value: 0x7f040072
+			public const int RLM = 2130968690;
+			
+			// aapt resource value: 0x7f040073
+			public const int Vallejo = 2130968691;
+			
+			// aapt resource value: 0x7f040074
+			public const int Testors = 2130968692;
+			
+			// aapt resource value: 0x7f040075
+			public const int ANA = 2130968693;
+			
+			// aapt resource value: 0x7f040076
+			public const int Citadel = 2130968694;
+			
+			// aapt resource value: 0x7f040077
+			public const int BS = 2130968695;
+			
+			// aapt resource value: 0x7f040078
+			public const int Reaper = 2130968696;
+			
+			// aapt resource value: 0x7f040079
+			public const int Gunze = 2130968697;
+			
+			// aapt resource value: 0x7f04007a
+			public const int P3 = 2130968698;
+			
+			// aapt resource value: 0x7f04007b
+			public const int colorCell = 2130968699;
+			
+			// aapt resource value: 0x7f04007c
+			public const int ColorCell_TextV = 2130968700;
+			
+			// aapt resource value: 0x7f04007d
+			public const int SeriesCell_TextView = 2130968701;
+			
+			// aapt resource value: 0x7f04007e
+			public const int RGBCodeColumn = 2130968702;
+			
+			// aapt resource value: 0x7f04007f
+			public const int RGBCodeColumnSort = 2130968703;
+			
+			// aapt resource value: 0x7f040080
+			public const int FSCodeColumn = 2130968704;
+			
+			// aapt resource value: 0x7f040081
+			public const int FSCodeColumnSort = 2130968705;
+			
+			// aapt resource value: 0x7f040082
+			public const int RALCodeColumn = 2130968706;
+			
+			// aapt resource value: 0x7f040083
+			public const int RALCodeColumnSort = 2130968707;
+			
+			// aapt resource value: 0x7f040084
+			public const int HumbrolCodeColumn = 2130968708;
+			
+			// aapt resource value: 0x7f040085
+			public const int HumbrolCodeColumnSort = 2130968709;
+			
+			// aapt resource value: 0x7f040086
+			public const int RevellCodeColumn = 2130968710;
+			
+			// aapt resource value: 0x7f040087
+			public const int RevellCodeColumnSort = 2130968711;
+			
+			// aapt resource value: 0x7f040088
+			public const int TamiyaCodeColumn = 2130968712;
+			
+			// aapt resource value: 0x7f040089
+			public const int TamiyaCodeColumnSort = 2130968713;
+			
+			// aapt resource value: 0x7f04008a
+			public const int RLMCodeColumn = 2130968714;
+			
+			// aapt resource value: 0x7f04008b
+			public const int RLMCodeColumnSort = 2130968715;
+			
+			// aapt resource value: 0x7f04008c
+			public const int VallejoCodeColumn = 2130968716;
+			
+			// aapt resource value: 0x7f04008d
+			public const int VallejoCodeColumnSort = 2130968717;
+			
+			// aapt resource value: 0x7f04008e
+			public const int TestorsCodeColumn = 2130968718;
+			
+			// aapt resource value: 0x7f04008f
+			public const int TestorsCodeColumnSort = 2130968719;
+			
+			// aapt resource value: 0x7f040090
+			public const int ANACodeColumn = 2130968720;
+			
+			// aapt resource value: 0x7f040091
+			public const int ANACodeColumnSort = 2130968721;
+			
+			// aapt resource value: 0x7f040092
+			public const int CitadelCodeColumn = 2130968722;
+			
+			// aapt resource value: 0x7f040093
+			public const int CitadelCodeColumnSort = 2130968723;
+			
+			// aapt resource value: 0x7f040094
+			public const int BritishCodeColumn = 2130968724;
+			
+			// aapt resource value: 0x7f040095
+			public const int BritishCodeColumnSort = 2130968725;
+			
+			// aapt resource value: 0x7f040096
+			public const int ReaperCodeColumn = 2130968726;
+			
+			// aapt resource value: 0x7f040097
+			public const int ReaperCodeColumnSort = 2130968727;
+			
+			// aapt resource value: 0x7f040098
+			public const int GunzeCodeColumn = 2130968728;
+			
+			// aapt resource value: 0x7f040099
+			public const int GunzeCodeColumnSort = 2130968729;
+			
+			// aapt resource value: 0x7f04009a
+			public const int P3CodeColumn = 2130968730;
+			
+			// aapt resource value: 0x7f04009b
+			public const int P3CodeColumnSort = 2130968731;
+			
 			static Id() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
@@ -692,10 +875,10 @@ namespace ScaleModelHelper {
 			public const int SearchColors = 2130903057;
 			
 			// aapt resource value: 0x7f030012
-			public const int SearchColorsTableCell = 2130903058;
+			public const int ColorCell = 2130903058;
 			
 			// aapt resource value: 0x7f030013
-			public const int SearchColorsTableRow = 2130903059;
+			public const int ColorLine = 2130903059;
 			
 			// aapt resource value: 0x7f030014
 			public const int Settings = 2130903060;

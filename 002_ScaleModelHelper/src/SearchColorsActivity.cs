@@ -1,16 +1,15 @@
 using Android.App;
 using Android.Content;
-using Android.Content.PM;
 using Android.Graphics;
 using Android.OS;
 using Android.Views;
 using System;
 using System.Collections.Generic;
 using Android.Widget;
-using Android.Views.InputMethods;
-using ScaleModelHelper.Common.Extensions;
+using ScaleModelHelper.Extensions;
 using ScaleModelHelper.Common.Colors;
 using ScaleModelHelper.Common.Colors.Sorters;
+using ColorSorter = ScaleModelHelper.Common.Colors.Sorters.ColorSorter;
 using ScaleModelHelper.Common.ApplicationState;
 using ScaleModelHelper.Common.Globals;
 using System.Threading.Tasks;
@@ -19,7 +18,6 @@ using Common.Colors;
 using Common.Colors.Sorters;
 using System.Timers;
 using Com.Google.Analytics.Tracking.Android;
-using Com.Google.Analytics;
 
 namespace ScaleModelHelper
 {

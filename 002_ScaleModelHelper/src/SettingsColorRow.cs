@@ -7,7 +7,7 @@ using Android.Widget;
 
 using ScaleModelHelper.Common;
 using ScaleModelHelper.Common.Colors;
-using ScaleModelHelper.Common.Extensions;
+using ScaleModelHelper.Extensions;
 
 namespace ScaleModelHelper
 {

@@ -188,9 +188,9 @@ namespace Common.Colors
                         }
                     }
 
-                    // AllColors searches every range, while any other source only looks at index
+                    // All searches every range, while any other source only looks at index
                     // keywords from that same range.
-                    if (filterKeyword.ColorSource == KnownColorEnum.AllColors || filterKeyword.ColorSource == searchIndexKeyword.ColorSource)
+                    if (filterKeyword.ColorSource == KnownColorEnum.All || filterKeyword.ColorSource == searchIndexKeyword.ColorSource)
                     {
                         if (filterKeyword.FilterType == FilterTypeEnum.Exact)
                         {

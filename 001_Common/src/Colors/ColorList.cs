@@ -11,8 +11,8 @@ namespace Common.Colors
     {
         public ColorList()
         {
-            this.Colors = new List<Color>();
+            this.Colors = new List<BaseColor>();
         }
-        public List<Color> Colors { get; set; }
+        public List<BaseColor> Colors { get; set; }
     }
 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Android.Content;
 
 using Common.Colors;
-using Common.Filters;
+using Common.Colors.Filters;
 
 using ScaleModelHelper.Common.Globals;
 using ScaleModelHelper.Common.XML;

@@ -6,6 +6,8 @@ namespace Common.Colors.Sorters
         /// Asc is the default value of this enum.
         /// </summary>
         Asc,
-        Desc
+        Desc,
+        Ascending = Asc,
+        Descending = Desc
     };
 }

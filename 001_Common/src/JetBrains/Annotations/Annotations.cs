@@ -104,6 +104,14 @@ namespace JetBrains.Annotations
 	}
 
 	/// <summary>
+	/// Placed on an attribute class, so anything that attribute decorates counts as used.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = true)]
+	internal sealed class MeansImplicitUseAttribute : Attribute
+	{
+	}
+
+	/// <summary>
 	/// Marks the type as used implicitly, so tools do not flag it as unused.
 	/// </summary>
 	[MeansImplicitUse]

@@ -6,7 +6,7 @@ using Android.Content.Res;
 using Android.OS;
 
 using Common.Colors;
-using Common.Filters;
+using Common.Colors.Filters;
 
 using ScaleModelHelper.Common.XML;
 

@@ -58,7 +58,7 @@ namespace ScaleModelHelper.Common.Colors
                     new KnownColor("Testors", true, Resource.Id.TestorsCodeColumn, KnownColorEnum.Testors, KnownColorEnum.Testors, Resource.Id.TestorsCodeColumn, Resource.Id.TestorsCodeColumnSort),
                     new KnownColor("ANA", true, Resource.Id.ANACodeColumn, KnownColorEnum.ANA, KnownColorEnum.ANA, Resource.Id.ANACodeColumn, Resource.Id.ANACodeColumnSort),
                     new KnownColor("Citadel", true, Resource.Id.CitadelCodeColumn, KnownColorEnum.Citadel, KnownColorEnum.Citadel, Resource.Id.CitadelCodeColumn, Resource.Id.CitadelCodeColumnSort),
-                    new KnownColor("British Standard", true, Resource.Id.BritishCodeColumn, KnownColorEnum.British, KnownColorEnum.British, Resource.Id.BritishCodeColumn, Resource.Id.BritishCodeColumnSort),
+                    new KnownColor("British Standard", true, Resource.Id.BritishCodeColumn, KnownColorEnum.BS, KnownColorEnum.BS, Resource.Id.BritishCodeColumn, Resource.Id.BritishCodeColumnSort),
                     new KnownColor("Reaper", true, Resource.Id.ReaperCodeColumn, KnownColorEnum.Reaper, KnownColorEnum.Reaper, Resource.Id.ReaperCodeColumn, Resource.Id.ReaperCodeColumnSort),
                     new KnownColor("Gunze", true, Resource.Id.GunzeCodeColumn, KnownColorEnum.Gunze, KnownColorEnum.Gunze, Resource.Id.GunzeCodeColumn, Resource.Id.GunzeCodeColumnSort),
                     new KnownColor("P3", true, Resource.Id.P3CodeColumn, KnownColorEnum.P3, KnownColorEnum.P3, Resource.Id.P3CodeColumn, Resource.Id.P3CodeColumnSort)

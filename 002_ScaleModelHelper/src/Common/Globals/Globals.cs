@@ -4,7 +4,7 @@ namespace ScaleModelHelper.Common.Globals
 {
 	public static class Globals
 	{
-		public static string APIAddress { get { return "http://server.example/scalemodelhelperonline/api"; } }
+		public static string APIAddress { get { return System.Environment.GetEnvironmentVariable("SCALEMODELHELPER_API") ?? "http://server.example/scalemodelhelperonline/api"; } }
 
 		public static global::Common.ApplicationState.ApplicationState ApplicationState { get; set; }
 	}
