@@ -52,7 +52,7 @@ namespace ScaleModelHelper.Common
 			//Toggle sort direction if so
 			if (ColorsFinder.sortByColor == knownColor)
 			{
-				if (colorSortDirection == global::Common.Colors.Sorters.ColorSortDirection.Ascending)
+				if (ColorsFinder.sortDirection == global::Common.Colors.Sorters.ColorSortDirection.Ascending)
 				{
 					colorSortDirection = global::Common.Colors.Sorters.ColorSortDirection.Descending;
 				}
