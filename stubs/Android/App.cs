@@ -34,6 +34,9 @@ namespace Android.Content
 		public int Which { get; private set; }
 	}
 
+	/// <summary>
+	/// Files are opened without locks, as on Android, so a reader left open does not stop a write.
+	/// </summary>
 	public class Context : Java.Lang.Object
 	{
 		/// <summary>
@@ -58,13 +61,13 @@ namespace Android.Content
 
 		public Stream OpenFileInput(string name)
 		{
-			return File.OpenRead(Path.Combine(FilesDir, name));
+			return new FileStream(Path.Combine(FilesDir, name), FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 		}
 
 		public Stream OpenFileOutput(string name, FileCreationMode mode)
 		{
 			Directory.CreateDirectory(FilesDir);
-			return File.Create(Path.Combine(FilesDir, name));
+			return new FileStream(Path.Combine(FilesDir, name), FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
 		}
 	}
 }

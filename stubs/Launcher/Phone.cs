@@ -166,7 +166,8 @@ public static class Phone
 	/// </summary>
 	private static void Render(StringBuilder screen, View view, int depth)
 	{
-		if (view == null || view.Visibility != ViewStates.Visible)
+		// An image view that shows no drawable has no size, so it is not shown.
+		if (view == null || view.Visibility != ViewStates.Visible || (view is ImageView && ((ImageView)view).DrawableName == null))
 		{
 			return;
 		}

@@ -7,7 +7,6 @@ using System.Net;
 using System.Text;
 using System.Text.Json;
 using System.Threading;
-using System.Threading.Tasks;
 
 public static class StateServer
 {
@@ -29,7 +28,7 @@ public static class StateServer
 		var listener = new HttpListener();
 		listener.Prefixes.Add(prefix);
 		listener.Start();
-		Task.Run(() =>
+		new Thread(() =>
 		{
 			while (listener.IsListening)
 			{
@@ -42,7 +41,7 @@ public static class StateServer
 					return;
 				}
 			}
-		});
+		}) { IsBackground = true }.Start();
 		return listener;
 	}
 

@@ -3,12 +3,15 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.Json;
+using System.Threading;
 
 using Android.App;
 using Android.Views;
 using Android.Widget;
 
 using Xamarin.FacebookBinding;
+
+using Xunit;
 
 namespace ScaleModelHelper.Tests
 {
@@ -78,6 +81,19 @@ namespace ScaleModelHelper.Tests
 		protected static List<string> FirstCells(int brandCellId)
 		{
 			return Rows().Select(row => row.FindViewById(brandCellId).FindViewById<TextView>(Resource.Id.ColorCell_TextV).Text.Trim()).ToList();
+		}
+
+		/// <summary>
+		/// Waits up to five seconds for work the app hands to other threads.
+		/// </summary>
+		protected static void Eventually(Func<bool> condition)
+		{
+			for (int tries = 0; tries < 50 && !condition(); tries++)
+			{
+				Thread.Sleep(100);
+			}
+
+			Assert.True(condition());
 		}
 
 		protected JsonElement SavedState()

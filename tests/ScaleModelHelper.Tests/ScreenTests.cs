@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Threading;
 
 using Android.App;
 using Android.Views;
@@ -52,16 +51,14 @@ namespace ScaleModelHelper.Tests
 			Phone.Type(SearchBox, "h:red");
 			Assert.Equal(new[] { "A01010" }, RowColors());
 			Assert.Contains("analytics: timing Colors / Filter / \"h:re\"", Output.ToString());
-			Thread.Sleep(2000);
-			Assert.Contains("analytics: event Colors / Filter / \"h:red\" / 1", Output.ToString());
+			Eventually(() => Output.ToString().Contains("analytics: event Colors / Filter / \"h:red\" / 1"));
 
 			Phone.Type(SearchBox, "\"red\"");
 			Assert.Equal(new[] { "C1121C", "A01010" }, RowColors());
 
 			Phone.Type(SearchBox, string.Empty);
 			Assert.Equal(13, Rows().Count);
-			Thread.Sleep(2000);
-			Assert.Contains("analytics: event Colors / Reset Filter / \"\" / 0", Output.ToString());
+			Eventually(() => Output.ToString().Contains("analytics: event Colors / Reset Filter / \"\" / 0"));
 		}
 
 		[Fact]
