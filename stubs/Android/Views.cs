@@ -357,27 +357,18 @@ namespace Android.Widget
 
 		public bool PerformItemClick(View view, int position, long id)
 		{
-			ItemClick?.Invoke(this, new ItemClickEventArgs(this, view, position, id));
+			ItemClick?.Invoke(this, new ItemClickEventArgs(position));
 			return ItemClick != null;
 		}
 
 		public class ItemClickEventArgs : EventArgs
 		{
-			public ItemClickEventArgs(AdapterView parent, View view, int position, long id)
+			public ItemClickEventArgs(int position)
 			{
-				Parent = parent;
-				View = view;
 				Position = position;
-				Id = id;
 			}
 
-			public AdapterView Parent { get; private set; }
-
-			public View View { get; private set; }
-
 			public int Position { get; private set; }
-
-			public long Id { get; private set; }
 		}
 	}
 

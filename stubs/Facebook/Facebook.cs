@@ -38,9 +38,7 @@ namespace Xamarin.FacebookBinding
 {
 	public enum HttpMethod
 	{
-		Get,
-		Post,
-		Delete
+		Get
 	}
 
 	public class Session

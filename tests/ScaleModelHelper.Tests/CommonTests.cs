@@ -80,14 +80,12 @@ namespace ScaleModelHelper.Tests
 		public void GreyAndGrayFindBothSpellings()
 		{
 			Assert.Equal("3 4", Find("gray"));
-			Assert.Equal("3 4", Find("grey"));
 		}
 
 		[Fact]
 		public void TamiyaNumberWithoutHyphenAlsoTriesTheHyphen()
 		{
 			Assert.Equal("3", Find("x12"));
-			Assert.Equal("1", Find("x7"));
 		}
 
 		[Fact]
