@@ -209,7 +209,7 @@ namespace ScaleModelHelper
                 this.SetupColorCell(
                     colorLineWrapper,
                     Resource.Id.P3,
-                    colorLine.P3Colors.ConvertAll<BaseColor>( (GunzeColor color) => color ),
+                    colorLine.P3Colors.ConvertAll<BaseColor>( (P3Color color) => color ),
                     colorLine.Color.ToAndroidColor(),
                     KnownColorEnum.P3,
                     isNewView );

@@ -24,7 +24,8 @@ namespace ScaleModelHelper.Tests
 				<Tamiya><Tamiya Number='X-7' Name='Red' /></Tamiya><Vallejo><Vallejo Number='70.957' Name='Flat Red' /></Vallejo></ColorLine>
 			<ColorLine RGB='222222'><Humbrol><Humbrol Number='116' Name='Redwood' /></Humbrol><RLM><RLM Number='23' Name='Rot' /></RLM></ColorLine>
 			<ColorLine RGB='333333'><Humbrol><Humbrol Number='9' Name='Dark Grey' /></Humbrol><Tamiya><Tamiya Number='X-12' Name='Gold Leaf' /></Tamiya></ColorLine>
-			<ColorLine RGB='444444'><Testors><Testors Number='1730' Name='Light Gray' /></Testors><Vallejo><Vallejo Number='71.045' Name='Sea Grey' /></Vallejo></ColorLine>
+			<ColorLine RGB='444444'><Testors><Testors Number='1730' Name='Light Gray' /></Testors><Vallejo><Vallejo Number='71.045' Name='Sea Grey' /></Vallejo>
+				<P3><P3 Number='93005' Name='Cygnar Blue Base' /></P3></ColorLine>
 			</ColorLine></ColorLines>";
 
 		private static ColorLines Read()
@@ -60,6 +61,8 @@ namespace ScaleModelHelper.Tests
 			Assert.Equal("2", Find("h:red"));
 			Assert.Equal("2", Find("rl:rot"));
 			Assert.Equal(string.Empty, Find("r:rot"));
+			Assert.Equal("4", Find("p3:cygnar"));
+			Assert.Equal(string.Empty, Find("gunze:cygnar"));
 		}
 
 		[Fact]

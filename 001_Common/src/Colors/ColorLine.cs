@@ -78,8 +78,7 @@ namespace Common.Colors
             BSColors = new List<BSColor>();
             ReaperColors = new List<ReaperColor>();
             GunzeColors = new List<GunzeColor>();
-            // P3 entries are stored as GunzeColor, the same item type as Gunze.
-            P3Colors = new List<GunzeColor>();
+            P3Colors = new List<P3Color>();
         }
 
         [XmlArray("Humbrol"), XmlArrayItem("Humbrol")]
@@ -116,7 +115,7 @@ namespace Common.Colors
         public List<GunzeColor> GunzeColors { get; set; }
 
         [XmlArray(ElementName = "P3"), XmlArrayItem("P3")]
-        public List<GunzeColor> P3Colors { get; set; }
+        public List<P3Color> P3Colors { get; set; }
 
         public SharedColor Color
         {
