@@ -156,11 +156,9 @@ namespace Common.Performance
                 indentRank++;
 
                 timers.Add(timerName, new PerformanceTimer(DateTime.Now, timerName));
-            }
 
-            // This read happens outside the lock, so another thread may have replaced or removed
-            // the entry by then.
-            return timers[timerName];
+                return timers[timerName];
+            }
         }
 
         /// <summary>
@@ -188,11 +186,13 @@ namespace Common.Performance
         {
             lock (lockObject)
             {
-                // Every timer is stamped, including ones already stopped, which moves their End
-                // forward. The indent rank is left unchanged.
+                // Timers already stopped keep their End. The indent rank is left unchanged.
                 foreach (var timer in timers)
                 {
-                    timer.Value.End = DateTime.Now;
+                    if (timer.Value.Running)
+                    {
+                        timer.Value.End = DateTime.Now;
+                    }
                 }
             }
         }
