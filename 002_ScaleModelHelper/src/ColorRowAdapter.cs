@@ -334,6 +334,10 @@ namespace ScaleModelHelper
                         seriesCellTextView.SetTextSize( ComplexUnitType.Sp, 10 );
                         seriesCellTextView.SetTextColor( foregroundColor );
                     }
+                    else
+                    {
+                        colorCellPart1.FindViewById<TextView>(Resource.Id.SeriesCell_TextView).Text = string.Empty;
+                    }
 
                     var colorCellOptionsHeart = currentChildView.FindViewById<ImageView>(Resource.Id.ColorCellOptions);
                     FacebookUser currentUser = Globals.ApplicationState.CurrentFacebookUser;
@@ -341,6 +345,10 @@ namespace ScaleModelHelper
                     if( !currentUser.IsLoggedIn )
                     {
                         colorCellOptionsHeart.Visibility = Android.Views.ViewStates.Gone;
+                    }
+                    else
+                    {
+                        colorCellOptionsHeart.Visibility = Android.Views.ViewStates.Visible;
                     }
 
                     // The inventory is keyed by DisplayText, so paints that share a display text
@@ -400,7 +408,11 @@ namespace ScaleModelHelper
             if( Globals.ApplicationState.Inventory.Contains( colorDisplayText ) )
             {
                 colorCellOptionsClickedView.SetImageResource( Resource.Drawable.heart_02 );
-                Globals.ApplicationState.Inventory.Remove(colorDisplayText);
+                // Locked so a send still serialising on the pool thread never sees the list change.
+                lock (Globals.ApplicationState)
+                {
+                    Globals.ApplicationState.Inventory.Remove(colorDisplayText);
+                }
                 // Saved on the UI thread before the upload is queued, so the change is stored
                 // locally whatever happens to the send.
                 Common.ApplicationState.ApplicationStateFactory.SaveApplicationState(this.context, Globals.ApplicationState);
@@ -414,7 +426,10 @@ namespace ScaleModelHelper
             else
             {
                 colorCellOptionsClickedView.SetImageResource( Resource.Drawable.filledHeartRed );
-                Globals.ApplicationState.Inventory.Add( colorDisplayText );
+                lock (Globals.ApplicationState)
+                {
+                    Globals.ApplicationState.Inventory.Add( colorDisplayText );
+                }
                 Common.ApplicationState.ApplicationStateFactory.SaveApplicationState(this.context, Globals.ApplicationState);
                 System.Threading.Tasks.Task.Run(() =>
                                                 {

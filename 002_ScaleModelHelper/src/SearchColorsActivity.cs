@@ -194,19 +194,22 @@ namespace ScaleModelHelper
 		}
 		
 		/// <summary>
-		/// Runs on a timer thread, not the UI thread, once typing has paused for 1.5 seconds; it
-		/// reports only the final filter text and the row count it produced, or a reset event when
-		/// the text is empty.
+		/// The timer fires on its own thread once typing has paused for 1.5 seconds, so the report
+		/// runs on the UI thread; it reports only the final filter text and the row count it produced,
+		/// or a reset event when the text is empty.
 		/// </summary>
 		void queryTextChanged (object sender, ElapsedEventArgs e)																																																																																{
-			if (!String.IsNullOrEmpty(ColorsFinder.FilterText))
-			{												
-				EasyTracker.Tracker.SendEvent("Colors", "Filter", ColorsFinder.FilterText, new Java.Lang.Long(searchColorsTable.Adapter.Count));				
-			}
-			else
+			RunOnUiThread(() =>
 			{
-				EasyTracker.Tracker.SendEvent("Colors", "Reset Filter", string.Empty, new Java.Lang.Long(0));
-			}
+				if (!String.IsNullOrEmpty(ColorsFinder.FilterText))
+				{												
+					EasyTracker.Tracker.SendEvent("Colors", "Filter", ColorsFinder.FilterText, new Java.Lang.Long(searchColorsTable.Adapter.Count));				
+				}
+				else
+				{
+					EasyTracker.Tracker.SendEvent("Colors", "Reset Filter", string.Empty, new Java.Lang.Long(0));
+				}
+			});
 		}
 		
 		void searchView_QueryTextChange (object sender, SearchView.QueryTextChangeEventArgs e)

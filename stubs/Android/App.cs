@@ -193,6 +193,17 @@ namespace Android.App
 		{
 			Host.StartActivity(type);
 		}
+
+		/// <summary>
+		/// Runs the action on the phone's UI thread: it waits while the phone carries out a command.
+		/// </summary>
+		public void RunOnUiThread(Action action)
+		{
+			lock (Host.UiThread)
+			{
+				action();
+			}
+		}
 	}
 
 	/// <summary>
@@ -201,6 +212,11 @@ namespace Android.App
 	public static class Host
 	{
 		private static readonly List<Activity> stack = new List<Activity>();
+
+		/// <summary>
+		/// Held while the phone carries out a command, as the UI thread is busy with it.
+		/// </summary>
+		public static readonly object UiThread = new object();
 
 		public static Activity Top
 		{

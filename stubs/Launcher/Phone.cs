@@ -43,45 +43,48 @@ public static class Phone
 		string line;
 		while ((line = commands.ReadLine()) != null)
 		{
-			string[] words = line.Trim().Split(new[] { ' ' }, 3);
-			try
+			lock (Host.UiThread)
 			{
-				switch (words[0])
+				string[] words = line.Trim().Split(new[] { ' ' }, 3);
+				try
 				{
-					case "tap":
-						Tap(Numbered(words[1]));
-						break;
-					case "type":
-						Type((SearchView)Numbered(words[1]), words.Length > 2 ? words[2] : string.Empty);
-						break;
-					case "menu":
-						Menu(words[1]);
-						break;
-					case "ok":
-						Ok();
-						break;
-					case "back":
-						if (!Host.Back())
-						{
+					switch (words[0])
+					{
+						case "tap":
+							Tap(Numbered(words[1]));
+							break;
+						case "type":
+							Type((SearchView)Numbered(words[1]), words.Length > 2 ? words[2] : string.Empty);
+							break;
+						case "menu":
+							Menu(words[1]);
+							break;
+						case "ok":
+							Ok();
+							break;
+						case "back":
+							if (!Host.Back())
+							{
+								return;
+							}
+							break;
+						case "quit":
+							Host.Quit();
 							return;
-						}
-						break;
-					case "quit":
-						Host.Quit();
-						return;
-					case "show":
-						break;
-					default:
-						Console.WriteLine(Help);
-						continue;
+						case "show":
+							break;
+						default:
+							Console.WriteLine(Help);
+							continue;
+					}
 				}
-			}
-			catch (Exception exception)
-			{
-				Console.WriteLine("error: " + exception.Message);
-			}
+				catch (Exception exception)
+				{
+					Console.WriteLine("error: " + exception.Message);
+				}
 
-			Console.Write(Screen());
+				Console.Write(Screen());
+			}
 		}
 
 		Host.Quit();

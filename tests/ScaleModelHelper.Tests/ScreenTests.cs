@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 
@@ -5,6 +6,8 @@ using Android.App;
 using Android.Views;
 using Android.Webkit;
 using Android.Widget;
+
+using ScaleModelHelper.Extensions;
 
 using Xunit;
 
@@ -41,6 +44,17 @@ namespace ScaleModelHelper.Tests
 			Assert.Equal(new[] { "506 - Insignia Yellow", "509 - Insignia Red", "603 - Sea Gray", "604 - Black", "613 - Olive Drab", "" }, FirstCells(Resource.Id.ANA).Take(6));
 			Assert.Equal("ArrowUpFloat", ((ImageView)View(Resource.Id.ANACodeColumnSort)).DrawableName);
 			Assert.Equal("Transparent", ((ImageView)View(Resource.Id.FSCodeColumnSort)).DrawableName);
+
+			// The row that showed Vallejo's "Model Color" series is recycled for row 0, whose
+			// Vallejo paint has no series.
+			var list = (ListView)View(Resource.Id.SearchColorsRows);
+			View vallejo = list.Adapter.GetView(0, Rows()[RowColors().IndexOf("C1121C")], list).FindViewById(Resource.Id.Vallejo);
+			Assert.Equal("70.953 - Flat Yellow", vallejo.FindViewById<TextView>(Resource.Id.ColorCell_TextV).Text);
+			Assert.Equal(string.Empty, vallejo.FindViewById<TextView>(Resource.Id.SeriesCell_TextView).Text);
+			// Its cells are enumerated twice, and each time from the first one.
+			IEnumerable<View> cells = ((ViewGroup)vallejo).Children();
+			Assert.Single(cells);
+			Assert.Single(cells);
 		}
 
 		[Fact]

@@ -11,7 +11,10 @@ using Android.Views;
 using Android.Webkit;
 using Android.Widget;
 
+using ScaleModelHelper.Common.Facebook;
 using ScaleModelHelper.Common.Globals;
+
+using Xamarin.FacebookBinding;
 
 using Xunit;
 
@@ -65,6 +68,10 @@ namespace ScaleModelHelper.Tests
 			client.PostAsync(api + "/applicationstate", new StringContent(saved, Encoding.UTF8, "application/json")).Result.EnsureSuccessStatusCode();
 			Phone.Start();
 
+			// A failed "me" request answers with no graph object and signs no one in.
+			new FacebookRequestCallback((MainActivity)Host.Top).OnCompleted(new Response(null));
+			Assert.Equal(ViewStates.Gone, View(Resource.Id.LoggedInUser).Visibility);
+
 			SignIn("u1", "Ann");
 
 			Assert.Equal(ViewStates.Visible, View(Resource.Id.LoggedInUser).Visibility);
@@ -83,11 +90,19 @@ namespace ScaleModelHelper.Tests
 		[Fact]
 		public void TappingAPaintAndItsHeartKeepsItInTheInventoryAcrossStarts()
 		{
-			Phone.Start();
+			OpenColors();
+			View signedOutRow = Rows()[0];
+			Assert.Equal(ViewStates.Gone, signedOutRow.FindViewById(Resource.Id.FS).FindViewById(Resource.Id.ColorCellOptions).Visibility);
+			Host.Back();
 			SignIn("u2", "Bo");
 			Tap(Resource.Id.Colors);
 			Func<View> cell = () => Rows()[0].FindViewById(Resource.Id.FS);
 			Func<string> heart = () => cell().FindViewById<ImageView>(Resource.Id.ColorCellOptions).DrawableName;
+
+			// A row filled while signed out, recycled once signed in, shows its heart again.
+			var list = (ListView)View(Resource.Id.SearchColorsRows);
+			View recycled = list.Adapter.GetView(0, signedOutRow, list).FindViewById(Resource.Id.FS);
+			Assert.Equal(ViewStates.Visible, recycled.FindViewById(Resource.Id.ColorCellOptions).Visibility);
 
 			Phone.Tap(cell().FindViewById(Resource.Id.colorCell));
 			Assert.Equal("heart_02", heart());

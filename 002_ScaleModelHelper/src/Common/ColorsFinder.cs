@@ -25,7 +25,7 @@ namespace ScaleModelHelper.Common
 
 		public static List<ColorLine> FindColors(Context context, KnownColorEnum sortByColorEnum)
 		{
-			var filteredColorLines = ColorFilter.FilterAndSort(allColors, lastColorFilterText, ColorsFinder.sortByColor, ColorsFinder.sortDirection);
+			var filteredColorLines = ColorFilter.FilterAndSort(allColors, lastColorFilterText, sortByColorEnum, ColorsFinder.sortDirection);
 
 			return filteredColorLines.CollectedColorLines;
 		}
@@ -34,9 +34,10 @@ namespace ScaleModelHelper.Common
 		{
 			if (allColors == null)
 			{
-				var xmlStream = context.Assets.Open("ColorLines.xml");
-
-				allColors = (ColorLines)XMLObject.ReadXMLObject(xmlStream, typeof(ColorLines));
+				using (var xmlStream = context.Assets.Open("ColorLines.xml"))
+				{
+					allColors = (ColorLines)XMLObject.ReadXMLObject(xmlStream, typeof(ColorLines));
+				}
 				allColors.BuildSearchIndex();
 			}
 		}

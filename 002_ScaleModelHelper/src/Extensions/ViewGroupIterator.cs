@@ -25,7 +25,7 @@ namespace ScaleModelHelper.Extensions
         #region IEnumerable<View> implementation
         public IEnumerator<View> GetEnumerator()
         {
-            return this;
+            return new ViewGroupIterator(this.ViewGroup);
         }
         #endregion
 

@@ -27,7 +27,11 @@ namespace ScaleModelHelper.Common.ApplicationState
 			if (files.Contains(applicationStateFilename) == true)
 			{
 				//File exists, load it.
-				string json = new StreamReader(context.OpenFileInput(applicationStateFilename)).ReadToEnd();
+				string json;
+				using (var streamReader = new StreamReader(context.OpenFileInput(applicationStateFilename)))
+				{
+					json = streamReader.ReadToEnd();
+				}
 				applicationState = JsonConvert.DeserializeObject<global::Common.ApplicationState.ApplicationState>(json);
 			}
 			else
@@ -69,9 +73,10 @@ namespace ScaleModelHelper.Common.ApplicationState
 			{
 				KnownColorEnum result;
 
-				Enum.TryParse(kvp.Key, out result);
-
-				KnownColors.Colors.FindByEnum(result).IsVisible = kvp.Value;
+				if (Enum.TryParse(kvp.Key, out result))
+				{
+					KnownColors.Colors.FindByEnum(result).IsVisible = kvp.Value;
+				}
 			}
 		}
 
@@ -105,7 +110,11 @@ namespace ScaleModelHelper.Common.ApplicationState
 			{
 				WebClient client = new WebClient();
 
-				string json = JsonConvert.SerializeObject(applicationState);
+				string json;
+				lock (applicationState)
+				{
+					json = JsonConvert.SerializeObject(applicationState);
+				}
 
 				client.Headers.Add("Content-Type", "application/json;charset=utf-8");
 

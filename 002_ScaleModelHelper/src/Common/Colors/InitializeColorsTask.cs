@@ -43,7 +43,7 @@ namespace ScaleModelHelper.Common.Colors
 		{
 			base.OnPostExecute(result);
 
-			progressDialog.Hide();
+			progressDialog.Dismiss();
 
 			operationComplete();
 		}

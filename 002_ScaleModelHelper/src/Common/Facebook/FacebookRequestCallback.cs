@@ -19,6 +19,12 @@ namespace ScaleModelHelper.Common.Facebook
 
         public void OnCompleted(Response response)
         {
+            // A failed request (network error, expired session) answers with no graph object.
+            if (response.GraphObject == null)
+            {
+                return;
+            }
+
             FacebookUser facebookUser = FacebookUserFactory.CreateFacebookUser(response.GraphObject.InnerJSONObject);
 
             this.activity.UpdateLoggedInUser(facebookUser);

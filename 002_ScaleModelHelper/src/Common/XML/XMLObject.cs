@@ -68,10 +68,10 @@ namespace ScaleModelHelper.Common.XML
 
             if (File.Exists(file) == true)
             {
-                Stream stream = new FileStream(file, FileMode.Open);
-
-                XMLObject = xmlSerializer.Deserialize(stream);
-                stream.Close();
+                using (Stream stream = new FileStream(file, FileMode.Open))
+                {
+                    XMLObject = xmlSerializer.Deserialize(stream);
+                }
             }
             else
             {
@@ -156,12 +156,12 @@ namespace ScaleModelHelper.Common.XML
                 throw new ArgumentNullException("xmlObject", "cannot be null");
             }
 
-			var outStream = new FileStream(file, FileMode.Create, FileAccess.Write, FileShare.None);
+			using (var outStream = new FileStream(file, FileMode.Create, FileAccess.Write, FileShare.None))
+            {
+                xmlSerializer.Serialize(outStream, xmlObject);
 
-            xmlSerializer.Serialize(outStream, xmlObject);
-
-            outStream.Flush();
-            outStream.Close();
+                outStream.Flush();
+            }
         }
 
         public static void WriteXMLObject(string file, Type objectType, Object xmlObject)
