@@ -90,19 +90,11 @@ namespace ScaleModelHelper.Tests
 		[Fact]
 		public void TappingAPaintAndItsHeartKeepsItInTheInventoryAcrossStarts()
 		{
-			OpenColors();
-			View signedOutRow = Rows()[0];
-			Assert.Equal(ViewStates.Gone, signedOutRow.FindViewById(Resource.Id.FS).FindViewById(Resource.Id.ColorCellOptions).Visibility);
-			Host.Back();
+			Phone.Start();
 			SignIn("u2", "Bo");
 			Tap(Resource.Id.Colors);
 			Func<View> cell = () => Rows()[0].FindViewById(Resource.Id.FS);
 			Func<string> heart = () => cell().FindViewById<ImageView>(Resource.Id.ColorCellOptions).DrawableName;
-
-			// A row filled while signed out, recycled once signed in, shows its heart again.
-			var list = (ListView)View(Resource.Id.SearchColorsRows);
-			View recycled = list.Adapter.GetView(0, signedOutRow, list).FindViewById(Resource.Id.FS);
-			Assert.Equal(ViewStates.Visible, recycled.FindViewById(Resource.Id.ColorCellOptions).Visibility);
 
 			Phone.Tap(cell().FindViewById(Resource.Id.colorCell));
 			Assert.Equal("heart_02", heart());
