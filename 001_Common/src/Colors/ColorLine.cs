@@ -30,7 +30,7 @@ namespace Common.Colors
         {
             get
             {
-                // Any range list set to null by a caller makes ConvertAll throw here, since the
+                // Any range list set to null by a caller makes AddRange throw here, since the
                 // constructor's empty lists are the only guard.
                 if (searchColors == null)
                 {
@@ -39,19 +39,19 @@ namespace Common.Colors
                     {
                         searchColors.Add(FsColor);
                     }
-                    searchColors.AddRange(RalColors.ConvertAll(color => (BaseColor) color));
-                    searchColors.AddRange(HumbrolColors.ConvertAll(color => (BaseColor) color));
-                    searchColors.AddRange(RevellColors.ConvertAll(color => (BaseColor) color));
-                    searchColors.AddRange(TamiyaColors.ConvertAll(color => (BaseColor) color));
-                    searchColors.AddRange(RLMColors.ConvertAll(color => (BaseColor)color));
-                    searchColors.AddRange(VallejoColors.ConvertAll(color => (BaseColor)color));
-                    searchColors.AddRange(TestorsColors.ConvertAll(color => (BaseColor)color));
-                    searchColors.AddRange(ANAColors.ConvertAll(color => (BaseColor)color));
-                    searchColors.AddRange(CitadelColors.ConvertAll(color => (BaseColor)color));
-                    searchColors.AddRange(BSColors.ConvertAll(color => (BaseColor)color));
-                    searchColors.AddRange(ReaperColors.ConvertAll(color => (BaseColor)color));
-                    searchColors.AddRange(GunzeColors.ConvertAll(color => (BaseColor)color));
-                    searchColors.AddRange(P3Colors.ConvertAll(color => (BaseColor)color));
+                    searchColors.AddRange(RalColors);
+                    searchColors.AddRange(HumbrolColors);
+                    searchColors.AddRange(RevellColors);
+                    searchColors.AddRange(TamiyaColors);
+                    searchColors.AddRange(RLMColors);
+                    searchColors.AddRange(VallejoColors);
+                    searchColors.AddRange(TestorsColors);
+                    searchColors.AddRange(ANAColors);
+                    searchColors.AddRange(CitadelColors);
+                    searchColors.AddRange(BSColors);
+                    searchColors.AddRange(ReaperColors);
+                    searchColors.AddRange(GunzeColors);
+                    searchColors.AddRange(P3Colors);
                 }
                 return searchColors;
             }
@@ -121,13 +121,10 @@ namespace Common.Colors
         {
             get
             {
-                int B = Hex.ToInt(RGB.Substring(0, 2));
-                int G = Hex.ToInt(RGB.Substring(2, 2));
-                // The first hex pair is read into B and the last into R, and SharedColor's
-                // constructor takes red first, so "112233" gives R=0x11? No: B=0x11, G=0x22,
-                // R=0x33 are passed as (r, g, b), yielding R=17, G=34, B=51.
-                int R = Hex.ToInt(RGB.Substring(4, 2));
-                return new SharedColor(B, G, R);
+                int red = Hex.ToInt(RGB.Substring(0, 2));
+                int green = Hex.ToInt(RGB.Substring(2, 2));
+                int blue = Hex.ToInt(RGB.Substring(4, 2));
+                return new SharedColor(red, green, blue);
             }
         }
 
@@ -172,16 +169,16 @@ namespace Common.Colors
                         // A value holding "x" followed by digits is also tried with a hyphen, so
                         // "x12" also tries "x-12". Replace changes every "x" in the value, not
                         // only the matched one.
-                        var matchesStartingZeros = System.Text.RegularExpressions.Regex.Match(filterKeyword.Value, @"x([0-9]+)");
-                        if (matchesStartingZeros.Success)
+                        var xNumberMatch = System.Text.RegularExpressions.Regex.Match(filterKeyword.Value, @"x([0-9]+)");
+                        if (xNumberMatch.Success)
                         {
                             possibleSearchKeywords.Add(new FilterKeyword(filterKeyword) { Value = filterKeyword.Value.Replace("x", "x-") });
                         }
 
                         // An "xf" value matches both patterns above, so "xf5" tries "xf5", "x-f5"
                         // and "xf-5".
-                        var matchesFsStartingZeros = System.Text.RegularExpressions.Regex.Match(filterKeyword.Value, @"xf([0-9]+)");
-                        if (matchesFsStartingZeros.Success)
+                        var xfNumberMatch = System.Text.RegularExpressions.Regex.Match(filterKeyword.Value, @"xf([0-9]+)");
+                        if (xfNumberMatch.Success)
                         {
                             possibleSearchKeywords.Add(new FilterKeyword(filterKeyword) { Value = filterKeyword.Value.Replace("xf", "xf-") });
                         }
