@@ -73,7 +73,7 @@ namespace ScaleModelHelper
 			// affect the initial rows.
 			ApplicationStateFactory.ApplyApplicationState ();
 			
-			ColorsFinder.ResetColorSort (KnownColorEnum.ANA, ColorSortDirection.Ascending);	
+			ColorsFinder.ResetColorSort (KnownColorEnum.ANA, ColorSortDirection.Asc);	
 			ColorSorter.SetColorSortImage (KnownColorEnum.ANA);		
 			
 			colorLines = ColorsFinder.FindColors (this, KnownColorEnum.ANA);			
@@ -103,7 +103,7 @@ namespace ScaleModelHelper
 		
 		private void InitializeColorHeaders()
 		{
-			ColorsFinder.ResetColorSort (KnownColorEnum.ANA, ColorSortDirection.Ascending);						
+			ColorsFinder.ResetColorSort (KnownColorEnum.ANA, ColorSortDirection.Asc);						
 			View headerView = null;
 			
 			foreach (KnownColor knownColor in KnownColors.Colors) 
@@ -116,7 +116,7 @@ namespace ScaleModelHelper
 				
 				headerView.Click += delegate 
 				{
-					ColorsFinder.SetColorSort (knownColorClosure.SortByColor, ColorSortDirection.Ascending);										
+					ColorsFinder.SetColorSort (knownColorClosure.SortByColor, ColorSortDirection.Asc);										
 					
 					ColorSorter.SetColorSortImage (knownColorClosure.SortByColor);		
 					

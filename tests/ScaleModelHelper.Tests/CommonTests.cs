@@ -35,7 +35,7 @@ namespace ScaleModelHelper.Tests
 			return colorLines;
 		}
 
-		private static string Find(string filter, KnownColorEnum sortColumn = KnownColorEnum.None, ColorSortDirection direction = ColorSortDirection.Ascending)
+		private static string Find(string filter, KnownColorEnum sortColumn = KnownColorEnum.None, ColorSortDirection direction = ColorSortDirection.Asc)
 		{
 			return string.Join(" ", ColorFilter.FilterAndSort(Read(), filter, sortColumn, direction).CollectedColorLines.Select(line => line.RGB.Substring(0, 1)));
 		}
@@ -95,7 +95,7 @@ namespace ScaleModelHelper.Tests
 		public void SortingUsesNaturalNumberOrderWithEmptiesLastBothWays()
 		{
 			Assert.Equal("3 1 2 4", Find(string.Empty, KnownColorEnum.Humbrol));
-			Assert.Equal("2 1 3 4", Find(string.Empty, KnownColorEnum.Humbrol, ColorSortDirection.Descending));
+			Assert.Equal("2 1 3 4", Find(string.Empty, KnownColorEnum.Humbrol, ColorSortDirection.Desc));
 			Assert.Equal("1 2 3 4", Find(string.Empty, KnownColorEnum.All));
 		}
 
@@ -104,7 +104,7 @@ namespace ScaleModelHelper.Tests
 		{
 			ColorLines colorLines = Read();
 			colorLines.CollectedColorLines[1].RGB = "000000";
-			var sorted = ColorFilter.FilterAndSort(colorLines, string.Empty, KnownColorEnum.RGB, ColorSortDirection.Ascending);
+			var sorted = ColorFilter.FilterAndSort(colorLines, string.Empty, KnownColorEnum.RGB, ColorSortDirection.Asc);
 			Assert.Equal("000000", sorted.CollectedColorLines.Last().RGB);
 		}
 

@@ -42,7 +42,7 @@ namespace Common.Colors
 			// unchanged.
 			if (sortColumn != KnownColorEnum.None && sortColumn != KnownColorEnum.All)
 			{
-				if (sortDirection == ColorSortDirection.Ascending)
+				if (sortDirection == ColorSortDirection.Asc)
 				{
 					IColorSorter ascendingColorSorter = ColorSorter.AscendingColorSorters[sortColumn];
 					filteredList.CollectedColorLines = filteredList.CollectedColorLines.OrderBy(ascendingColorSorter.SortField, ascendingColorSorter).ToList();

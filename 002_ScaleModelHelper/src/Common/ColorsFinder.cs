@@ -53,18 +53,18 @@ namespace ScaleModelHelper.Common
 			//Toggle sort direction if so
 			if (ColorsFinder.sortByColor == knownColor)
 			{
-				if (ColorsFinder.sortDirection == global::Common.Colors.Sorters.ColorSortDirection.Ascending)
+				if (ColorsFinder.sortDirection == global::Common.Colors.Sorters.ColorSortDirection.Asc)
 				{
-					colorSortDirection = global::Common.Colors.Sorters.ColorSortDirection.Descending;
+					colorSortDirection = global::Common.Colors.Sorters.ColorSortDirection.Desc;
 				}
 				else
 				{
-					colorSortDirection = global::Common.Colors.Sorters.ColorSortDirection.Ascending;
+					colorSortDirection = global::Common.Colors.Sorters.ColorSortDirection.Asc;
 				}
 			}
 			else
 			{
-				colorSortDirection = global::Common.Colors.Sorters.ColorSortDirection.Ascending;
+				colorSortDirection = global::Common.Colors.Sorters.ColorSortDirection.Asc;
 			}
 
 			ColorsFinder.sortByColor = knownColor;

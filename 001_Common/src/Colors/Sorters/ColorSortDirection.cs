@@ -6,8 +6,6 @@ namespace Common.Colors.Sorters
         /// Asc is the default value of this enum.
         /// </summary>
         Asc,
-        Desc,
-        Ascending = Asc,
-        Descending = Desc
+        Desc
     };
 }
