@@ -9,8 +9,6 @@ namespace ScaleModelHelper.Common.XML
     {
         public static Object ReadXMLObject(Stream stream, XmlSerializer xmlSerializer)
         {
-            Object XMLObject = new object();
-
             if (stream == null)
             {
                 throw new ArgumentNullException("stream", "cannot be null");
@@ -26,9 +24,7 @@ namespace ScaleModelHelper.Common.XML
                 throw new ArgumentNullException("xmlSerializer", "cannot be null");
             }
 
-            XMLObject = xmlSerializer.Deserialize(stream);
-
-            return (XMLObject);
+            return xmlSerializer.Deserialize(stream);
         }
 
         public static Object ReadXMLObject(Stream stream, Type objectType)
@@ -64,13 +60,13 @@ namespace ScaleModelHelper.Common.XML
                 throw new ArgumentNullException("xmlSerializer", "cannot be null");
             }
 
-            Object XMLObject;
+            Object xmlObject;
 
             if (File.Exists(file) == true)
             {
                 using (Stream stream = new FileStream(file, FileMode.Open))
                 {
-                    XMLObject = xmlSerializer.Deserialize(stream);
+                    xmlObject = xmlSerializer.Deserialize(stream);
                 }
             }
             else
@@ -78,7 +74,7 @@ namespace ScaleModelHelper.Common.XML
                 throw new FileNotFoundException(string.Format("File {0} not found", file), file);
             }
 
-            return (XMLObject);
+            return xmlObject;
         }
 
         public static Object ReadXMLObject(string file, Type objectType)
@@ -217,37 +213,27 @@ namespace ScaleModelHelper.Common.XML
                 throw new ArgumentNullException("Object", "cannot be null");
             }
 
-            Type objectType = Object.GetType();
-
-            XmlSerializer xmlSerializer = CreateSerializer(objectType);
-
-            return xmlSerializer;
+            return CreateSerializer(Object.GetType());
         }
 
         public static XmlSerializer GetSerializer(Type type)
         {
-            XmlSerializer xmlSerializer = CreateSerializer(type);
-
-            return xmlSerializer;
+            return CreateSerializer(type);
         }
 
         private static XmlSerializer CreateSerializer(Type type)
         {
-            XmlSerializer javaScriptSerializer = null;
-
             if (type == null)
             {
                 throw new ArgumentNullException("type", "cannot be null");
             }
 
-            javaScriptSerializer = SerializeTypeInAssembly(AppDomain.CurrentDomain.GetAssemblies(), type);
-
-            return javaScriptSerializer;
+            return SerializeTypeInAssembly(AppDomain.CurrentDomain.GetAssemblies(), type);
         }
 
         private static XmlSerializer SerializeTypeInAssembly(System.Reflection.Assembly[] assemblies, Type type)
         {
-            XmlSerializer javaScriptSerializer = null;
+            XmlSerializer xmlSerializer = null;
             Type serializerType;
 
             foreach (System.Reflection.Assembly assembly in assemblies)
@@ -256,7 +242,7 @@ namespace ScaleModelHelper.Common.XML
 
                 if (serializerType != null)
                 {
-                    javaScriptSerializer = (XmlSerializer) Activator.CreateInstance(serializerType);
+                    xmlSerializer = (XmlSerializer) Activator.CreateInstance(serializerType);
                 }
                 else
                 {
@@ -264,17 +250,17 @@ namespace ScaleModelHelper.Common.XML
 
                     if (serializerType != null)
                     {
-                        javaScriptSerializer = new XmlSerializer(assembly.GetType(type.FullName));
+                        xmlSerializer = new XmlSerializer(serializerType);
                     }
                 }
 
-                if (javaScriptSerializer != null)
+                if (xmlSerializer != null)
                 {
                     break;
                 }
             }
 
-            return javaScriptSerializer;
+            return xmlSerializer;
         }
     }
 }
