@@ -274,24 +274,24 @@ namespace ScaleModelHelper
             // Now, colorCellContainer is the right size, so we just need to populate it like usual....
             foreach(View childView in colorCellContainer.Children())
             {
-                var colorLineWrapper = (RelativeLayout)childView;
-                foreach( View childView2 in colorLineWrapper.Children() )
+                var colorCellWrapper = (RelativeLayout)childView;
+                foreach( View colorCellChildView in colorCellWrapper.Children() )
                 {
                     // Add click event if it's the wrapper that contains the color name
-                    if (childView2.Id == Resource.Id.colorCell)
+                    if (colorCellChildView.Id == Resource.Id.colorCell)
                     {
                         // Unsubscribing first keeps exactly one handler per view. Recycled
                         // children are rehooked on every GetView and would otherwise fire once per
                         // pass.
-                        childView2.Click -= this.ColorCellClick;
-                        childView2.Click += this.ColorCellClick;
+                        colorCellChildView.Click -= this.ColorCellClick;
+                        colorCellChildView.Click += this.ColorCellClick;
                     }
 
                     // We use ColorCellOptions
-                    if (childView2.Id == Resource.Id.ColorCellOptions)
+                    if (colorCellChildView.Id == Resource.Id.ColorCellOptions)
                     {
-                        childView2.Click -= this.ColorCellOptionsClick;
-                        childView2.Click += this.ColorCellOptionsClick;
+                        colorCellChildView.Click -= this.ColorCellOptionsClick;
+                        colorCellChildView.Click += this.ColorCellOptionsClick;
                     }
                 }
             }
@@ -303,7 +303,7 @@ namespace ScaleModelHelper
                 foreach (BaseColor lineColor in lineColors)
                 {
                     View currentChildView = colorCellContainer.GetChildAt( index );
-                    View colorCellPart1 = currentChildView.FindViewById<LinearLayout>(Resource.Id.colorCell);
+                    View colorCell = currentChildView.FindViewById<LinearLayout>(Resource.Id.colorCell);
 
                     // If the color exists, use the RGB, otherwise use the same value as the row color
                     Android.Graphics.Color backgroundColor = lineColor.HasSpecificRGB ? lineColor.Color.ToAndroidColor() : rowColor;
@@ -313,8 +313,8 @@ namespace ScaleModelHelper
                     double lumaR = 1 - ( ( 0.299 * backgroundColor.R ) + ( 0.587 * backgroundColor.G ) + ( 0.114 * backgroundColor.B ) ) / 255;
 
                     Android.Graphics.Color foregroundColor = lumaR < 0.5 ? Android.Graphics.Color.Black : Android.Graphics.Color.White;
-                    colorCellPart1.SetBackgroundColor( backgroundColor );
-                    var textCellV = colorCellPart1.FindViewById<TextView>(Resource.Id.ColorCell_TextV);
+                    colorCell.SetBackgroundColor( backgroundColor );
+                    var textCellV = colorCell.FindViewById<TextView>(Resource.Id.ColorCell_TextV);
                     // Min and max width are the same, which pins the name to
                     // colorNameCellWidthPixels and lets long names wrap instead of widening the
                     // column.
@@ -323,20 +323,20 @@ namespace ScaleModelHelper
                     textCellV.Text = lineColor.DisplayText;
                     textCellV.SetTextColor( foregroundColor );
 
-                    var attributesTextView = colorCellPart1.FindViewById<TextView>(Resource.Id.ColorAttributes);
+                    var attributesTextView = colorCell.FindViewById<TextView>(Resource.Id.ColorAttributes);
                     attributesTextView.Text = lineColor.ColorAttributesText.ToString();
                     attributesTextView.SetTextSize( ComplexUnitType.Sp, 10 );
                     attributesTextView.SetTextColor( foregroundColor );
                     if( !string.IsNullOrEmpty( lineColor.Serie ) )
                     {
-                        var seriesCellTextView = colorCellPart1.FindViewById<TextView>(Resource.Id.SeriesCell_TextView);
+                        var seriesCellTextView = colorCell.FindViewById<TextView>(Resource.Id.SeriesCell_TextView);
                         seriesCellTextView.Text = lineColor.Serie;
                         seriesCellTextView.SetTextSize( ComplexUnitType.Sp, 10 );
                         seriesCellTextView.SetTextColor( foregroundColor );
                     }
                     else
                     {
-                        colorCellPart1.FindViewById<TextView>(Resource.Id.SeriesCell_TextView).Text = string.Empty;
+                        colorCell.FindViewById<TextView>(Resource.Id.SeriesCell_TextView).Text = string.Empty;
                     }
 
                     var colorCellOptionsHeart = currentChildView.FindViewById<ImageView>(Resource.Id.ColorCellOptions);
@@ -486,7 +486,7 @@ namespace ScaleModelHelper
         {
             if( this.lastSelectedColorCell != null )
             {
-                var lastSelectedColorCellOptions = ( ImageView )( ( View )this.lastSelectedColorCell.View.Parent ).FindViewById<ImageView>( Resource.Id.ColorCellOptions );
+                var lastSelectedColorCellOptions = ( ( View )this.lastSelectedColorCell.View.Parent ).FindViewById<ImageView>( Resource.Id.ColorCellOptions );
                 if( this.lastSelectedColorCell.IsInInventory )
                 {
                     lastSelectedColorCellOptions.SetImageResource( Resource.Drawable.action_favorite_2_ioniconsussandallios_480 );
