@@ -198,7 +198,8 @@ namespace ScaleModelHelper
 		/// runs on the UI thread; it reports only the final filter text and the row count it produced,
 		/// or a reset event when the text is empty.
 		/// </summary>
-		void queryTextChanged (object sender, ElapsedEventArgs e)																																																																																{
+		void queryTextChanged (object sender, ElapsedEventArgs e)
+		{
 			RunOnUiThread(() =>
 			{
 				if (!String.IsNullOrEmpty(ColorsFinder.FilterText))

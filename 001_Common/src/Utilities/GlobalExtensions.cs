@@ -27,16 +27,15 @@ namespace Common.Utilities
             var index = 0;
             while (index < source.Length)
             {
-                var intServingCount = subPieceLength;
                 if (source.Length - index < subPieceLength)
                 {
                     returnList.Add(source.Substring(index, source.Length - index));
                 }
                 else
                 {
-                    returnList.Add(source.Substring(index, intServingCount));
+                    returnList.Add(source.Substring(index, subPieceLength));
                 }
-                index += intServingCount;
+                index += subPieceLength;
             }
             return returnList.ToArray();
         }

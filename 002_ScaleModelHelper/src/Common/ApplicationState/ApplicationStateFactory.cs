@@ -21,7 +21,7 @@ namespace ScaleModelHelper.Common.ApplicationState
 
 		public static global::Common.ApplicationState.ApplicationState LoadApplicationState(Context context)
 		{
-			var applicationState = new global::Common.ApplicationState.ApplicationState();
+			global::Common.ApplicationState.ApplicationState applicationState;
 
 			var files = context.FileList();
 			if (files.Contains(applicationStateFilename) == true)

@@ -38,7 +38,7 @@ namespace ScaleModelHelper.Common.Facebook
             else if (user == null)
             {
                 //Clear logged in user and application state
-                (this.activity).UpdateLoggedInUser(null);
+                this.activity.UpdateLoggedInUser(null);
             }
         }
         #endregion
